@@ -44,9 +44,9 @@ namespace dta2dts
             // swapped and byte 3 becomes 255 minus itself, so a fourth byte of 200 becomes 55.
             for (int pos = 16; pos < fileSize; pos += 4)
             {
-                byte result = fileContents[pos + 2];
+                byte temp = fileContents[pos + 2];
                 fileContents[pos + 2] = fileContents[pos];
-                fileContents[pos] = result;
+                fileContents[pos] = temp;
                 fileContents[pos + 3] = (byte)(255 - fileContents[pos + 3]);
             }
 
